@@ -252,7 +252,7 @@ public sealed class MemberListLoader
     {
         this.SetPrimaryNames(new List<string>());
         this.SetSecondaryNames(new List<string>());
-        IniDocument primaryDocument = new IniDocument(this.storage.ah() + StringDecoder.DecodeString(-2132924616));
+        IniDocument primaryDocument = new IniDocument(this.storage.GetServerDirectory() + StringDecoder.DecodeString(-2132924616));
         IniDocument.IniSection primarySection = primaryDocument.GetSections()[StringDecoder.DecodeString(-2132926214)];
         bool missing = primarySection == null;
         if (missing)
@@ -262,21 +262,21 @@ public sealed class MemberListLoader
             // load.
             return;
         }
-        foreach (KeyValuePair<string, string> entry in primarySection.hl())
+        foreach (KeyValuePair<string, string> entry in primarySection.GetEntries())
         {
             // Only values are kept. Keys are ignored and duplicate values are kept.
             this.GetPrimaryNames().Add(entry.Value);
         }
         // This document stays reachable through GetSource. It is set only when the primary section
         // exists.
-        this.SetSource(new IniDocument(this.storage.ai() + StringDecoder.DecodeString(-2132924653)));
+        this.SetSource(new IniDocument(this.storage.GetServerDirectory() + StringDecoder.DecodeString(-2132924653)));
         IniDocument.IniSection secondarySection = this.GetSource().GetSections()[StringDecoder.DecodeString(-2132926214)];
         missing = secondarySection == null;
         if (missing)
         {
             return;
         }
-        foreach (KeyValuePair<string, string> entry in secondarySection.hl())
+        foreach (KeyValuePair<string, string> entry in secondarySection.GetEntries())
         {
             this.GetSecondaryNames().Add(entry.Value);
         }

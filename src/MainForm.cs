@@ -865,14 +865,14 @@ public sealed class MainForm : Form
     /// </summary>
     private void OnReloadDonatorsClick(object obj, EventArgs eventArgs)
     {
-        this.storage.GetAccessList().Reload();
+        this.storage.GetAccessList().Load();
         this.adminsListView.Clear();
         this.donatorsListView.Clear();
-        foreach (string current in this.storage.GetAccessList().GetAdmins())
+        foreach (string current in this.storage.GetAccessList().GetPrimaryNames())
         {
             this.adminsListView.Items.Add(current);
         }
-        foreach (string current2 in this.storage.GetAccessList().GetDonators())
+        foreach (string current2 in this.storage.GetAccessList().GetSecondaryNames())
         {
             this.donatorsListView.Items.Add(current2);
         }
@@ -884,8 +884,8 @@ public sealed class MainForm : Form
     /// </summary>
     private void OnSaveDonatorsClick(object obj, EventArgs eventArgs)
     {
-        this.storage.GetAccessList().Reload();
-        IniDocument document = this.storage.GetAccessList().GetDocument();
+        this.storage.GetAccessList().Load();
+        IniDocument document = this.storage.GetAccessList().GetSource();
         List<KeyValuePair<string, string>> entries = document.GetSections()[StringDecoder.DecodeString(-2132926214)].GetEntries();
         entries.Clear();
         for (int i = 0; i < this.donatorsListView.Items.Count; i++)

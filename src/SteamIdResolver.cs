@@ -1,0 +1,8 @@
+public sealed partial class SteamIdResolver
+{
+    private enum IdKind
+    {
+        SteamId,
+        CommunityId
+    }
+}

@@ -643,7 +643,7 @@ public sealed class MainForm : Form
         }
         foreach (Process current in System.Diagnostics.Process.GetProcesses())
         {
-            if (current.ProcessName.Equals(StringDecoder.DecodeString(-2132925751)))
+            if (!current.HasExited && current.ProcessName.Equals(StringDecoder.DecodeString(-2132925751)))
             {
                 current.Kill();
             }
@@ -689,7 +689,7 @@ public sealed class MainForm : Form
                 // start.
                 foreach (Process current in System.Diagnostics.Process.GetProcesses())
                 {
-                    if (current.ProcessName.Equals(StringDecoder.DecodeString(-2132925751)))
+                    if (!current.HasExited && current.ProcessName.Equals(StringDecoder.DecodeString(-2132925751)))
                     {
                         current.Kill();
                     }

@@ -929,7 +929,7 @@ public sealed class MainForm : Form
             text2 = StringDecoder.DecodeString(-2132926409) + text2;
             ListViewItem listViewItem = new ListViewItem("True");
             listViewItem.SubItems.Add(text2);
-            listViewItem.SubItems.Add(SteamIdResolver.FetchProfileValue(text2));
+            listViewItem.SubItems.Add(SteamIdResolver.FetchProfileValue(num.ToString()));
             // Duplicates are matched on the exact key text. A duplicate is reported and nothing is
             // added.
             bool flag = false;

@@ -1286,6 +1286,7 @@ public sealed class MainForm : Form
             textWriter.Write(new StreamReader(webResponse.GetResponseStream()).ReadToEnd());
             textWriter.Flush();
             textWriter.Close();
+            webResponse.Close();
             this.ImportLists(this.storage.GetDataDirectory() + StringDecoder.DecodeString(-2132924425));
             this.ImportLists(this.storage.GetDataDirectory() + StringDecoder.DecodeString(-2132924903));
         }

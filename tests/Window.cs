@@ -62,8 +62,8 @@ internal sealed class Window : IDisposable
     }
 
     /// <summary>
-    /// Runs an action on the one thread that all windows share. It pumps messages for the whole
-    /// run, as the program's own thread does: Mono's web requests post their completion to it.
+    /// Runs an action on the one thread that all windows share, which pumps messages for the
+    /// whole run as the program's own thread does.
     /// </summary>
     public static void OnUiThread(Action action)
     {

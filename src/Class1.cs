@@ -81,6 +81,7 @@ public sealed partial class SteamIdResolver
                         // catch below and returns the error text rather than throwing.
                         iterator.MoveNext();
                         profileId = iterator.Current.ValueAsLong;
+                        reader.Close();
                     }
                     catch
                     {
@@ -112,6 +113,7 @@ public sealed partial class SteamIdResolver
                         XPathNodeIterator iterator = navigator.Select(StringDecoder.DecodeString(-2132925343));
                         iterator.MoveNext();
                         customId = iterator.Current.ValueAsLong;
+                        reader.Close();
                     }
                     catch
                     {
@@ -147,6 +149,7 @@ public sealed partial class SteamIdResolver
             XPathNodeIterator iterator = navigator.Select(StringDecoder.DecodeString(-2132925077));
             iterator.MoveNext();
             result = iterator.Current.Value;
+            reader.Close();
         }
         catch
         {

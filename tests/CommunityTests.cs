@@ -36,9 +36,6 @@ public sealed class CommunityStandIn : IDisposable
             }
         }
         WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
-        // In the test host (not in the program itself), Mono keeps some of the proxy's connections
-        // taken after their requests, and the default limit of two then stalls the next request.
-        ServicePointManager.DefaultConnectionLimit = 100;
     }
 
     public void Dispose()
@@ -83,6 +80,12 @@ public class CommunityTests : IClassFixture<CommunityStandIn>
     [Fact]
     public void RefreshFetchesEveryBansNameFromItsProfile()
     {
+        Window.Run(window => window.Click("OnRefreshSerialsClick", Window.Press(DialogResult.Yes)));
+        // A profile response that is collected unclosed keeps its connection taken, and Mono allows
+        // two a host: collected here, as time between two clicks does, such responses would stop the
+        // next refresh.
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
         Window.Run(window =>
         {
             window.Click("OnRefreshSerialsClick", Window.Press(DialogResult.Yes));

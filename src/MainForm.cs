@@ -635,6 +635,8 @@ public sealed class MainForm : Form
         {
             if (this.serverProcess != null)
             {
+                // The exit would come after the window is gone.
+                this.serverProcess.Exited -= new EventHandler(this.OnServerExited);
                 this.serverProcess.Kill();
             }
         }
@@ -684,6 +686,8 @@ public sealed class MainForm : Form
             else
             {
                 this.serverProcess.Kill();
+                // Its exit, raised later, must not reset a server started after it.
+                this.serverProcess.Exited -= new EventHandler(this.OnServerExited);
                 this.serverProcess = null;
                 // Also ends any other process with this name, including ones this form did not
                 // start.
@@ -751,6 +755,8 @@ public sealed class MainForm : Form
         processStartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Minimized;
         this.serverProcess = new System.Diagnostics.Process();
         this.serverProcess.StartInfo = processStartInfo;
+        // Output lines and the exit are raised on the window's thread, as its controls need.
+        this.serverProcess.SynchronizingObject = this;
         // Handlers are attached before Start. BeginOutputReadLine may only be called after Start,
         // once output is redirected. Exited is raised only once EnableRaisingEvents is true.
         this.serverProcess.OutputDataReceived += new DataReceivedEventHandler(this.OnServerOutput);

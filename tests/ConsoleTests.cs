@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -36,6 +38,10 @@ public class ConsoleTests
         {
             TextBox log = window.Get<TextBox>("logTextBox");
             Button button = window.Get<Button>("startStopButton");
+            // The server's output and exit reach the window on its own thread.
+            bool offThread = false;
+            log.TextChanged += (sender, e) => offThread |= log.InvokeRequired;
+            button.TextChanged += (sender, e) => offThread |= button.InvokeRequired;
             window.Click("OnStartStopClick");
             Process server = window.Get<Process>("serverProcess");
             window.Until(() => log.Text.Contains("Listening for players"));
@@ -62,8 +68,13 @@ public class ConsoleTests
             window.Click("OnStartStopClick");
             window.Until(() => log.Text.Contains("gsrvc.exe started"));
             server = window.Get<Process>("serverProcess");
+
+            // Closing the window ends the server. The runtime raises its exit on another thread, where
+            // the test host drops an exception: raised there again, it must not reach the window.
             window.Form.Close();
             window.Until(() => server.HasExited);
+            Assert.Null(Record.Exception(() => Task.Run(() => typeof(Process).GetMethod("OnExited", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(server, null)).Wait()));
+            Assert.False(offThread);
         });
     }
 

@@ -72,16 +72,17 @@ public sealed partial class SteamIdResolver
                         {
                             return StringDecoder.DecodeString(-2132925320) + lowered;
                         }
-                        XmlTextReader reader = new XmlTextReader(lowered + StringDecoder.DecodeString(-2132925294));
-                        reader.DtdProcessing = DtdProcessing.Ignore;
-                        XPathDocument document = new XPathDocument(reader);
-                        XPathNavigator navigator = document.CreateNavigator();
-                        XPathNodeIterator iterator = navigator.Select(StringDecoder.DecodeString(-2132925343));
-                        // Any failure in the request, the XML parse or ValueAsLong ends in the
-                        // catch below and returns the error text rather than throwing.
-                        iterator.MoveNext();
-                        profileId = iterator.Current.ValueAsLong;
-                        reader.Close();
+                        using (XmlTextReader reader = new XmlTextReader(lowered + StringDecoder.DecodeString(-2132925294)))
+                        {
+                            reader.DtdProcessing = DtdProcessing.Ignore;
+                            XPathDocument document = new XPathDocument(reader);
+                            XPathNavigator navigator = document.CreateNavigator();
+                            XPathNodeIterator iterator = navigator.Select(StringDecoder.DecodeString(-2132925343));
+                            // Any failure in the request, the XML parse or ValueAsLong ends in the
+                            // catch below and returns the error text rather than throwing.
+                            iterator.MoveNext();
+                            profileId = iterator.Current.ValueAsLong;
+                        }
                     }
                     catch
                     {
@@ -106,14 +107,15 @@ public sealed partial class SteamIdResolver
                     {
                         // The custom name is appended to the community base address, the same
                         // address IsProfileLink takes its host from.
-                        XmlTextReader reader = new XmlTextReader(StringDecoder.DecodeString(-2132925440) + lowered + StringDecoder.DecodeString(-2132925294));
-                        reader.DtdProcessing = DtdProcessing.Ignore;
-                        XPathDocument document = new XPathDocument(reader);
-                        XPathNavigator navigator = document.CreateNavigator();
-                        XPathNodeIterator iterator = navigator.Select(StringDecoder.DecodeString(-2132925343));
-                        iterator.MoveNext();
-                        customId = iterator.Current.ValueAsLong;
-                        reader.Close();
+                        using (XmlTextReader reader = new XmlTextReader(StringDecoder.DecodeString(-2132925440) + lowered + StringDecoder.DecodeString(-2132925294)))
+                        {
+                            reader.DtdProcessing = DtdProcessing.Ignore;
+                            XPathDocument document = new XPathDocument(reader);
+                            XPathNavigator navigator = document.CreateNavigator();
+                            XPathNodeIterator iterator = navigator.Select(StringDecoder.DecodeString(-2132925343));
+                            iterator.MoveNext();
+                            customId = iterator.Current.ValueAsLong;
+                        }
                     }
                     catch
                     {
@@ -142,14 +144,15 @@ public sealed partial class SteamIdResolver
         string result;
         try
         {
-            XmlTextReader reader = new XmlTextReader(StringDecoder.DecodeString(-2132925055) + profile + StringDecoder.DecodeString(-2132925294));
-            reader.DtdProcessing = DtdProcessing.Ignore;
-            XPathDocument document = new XPathDocument(reader);
-            XPathNavigator navigator = document.CreateNavigator();
-            XPathNodeIterator iterator = navigator.Select(StringDecoder.DecodeString(-2132925077));
-            iterator.MoveNext();
-            result = iterator.Current.Value;
-            reader.Close();
+            using (XmlTextReader reader = new XmlTextReader(StringDecoder.DecodeString(-2132925055) + profile + StringDecoder.DecodeString(-2132925294)))
+            {
+                reader.DtdProcessing = DtdProcessing.Ignore;
+                XPathDocument document = new XPathDocument(reader);
+                XPathNavigator navigator = document.CreateNavigator();
+                XPathNodeIterator iterator = navigator.Select(StringDecoder.DecodeString(-2132925077));
+                iterator.MoveNext();
+                result = iterator.Current.Value;
+            }
         }
         catch
         {

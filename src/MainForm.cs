@@ -812,10 +812,12 @@ public sealed class MainForm : Form
             {
                 File.Delete(saveFileDialog.FileName);
             }
-            TextWriter textWriter = File.CreateText(saveFileDialog.FileName);
-            textWriter.Write(this.logTextBox.Text);
-            textWriter.Flush();
-            textWriter.Close();
+            using (TextWriter textWriter = File.CreateText(saveFileDialog.FileName))
+            {
+                textWriter.Write(this.logTextBox.Text);
+                textWriter.Flush();
+                textWriter.Close();
+            }
         }
     }
 
@@ -1287,12 +1289,14 @@ public sealed class MainForm : Form
             this.bansListView.Items.Clear();
             this.whitelistListView.Items.Clear();
             WebRequest webRequest = WebRequest.Create(StringDecoder.DecodeString(-2132924467));
-            WebResponse webResponse = webRequest.GetResponse();
-            TextWriter textWriter = File.CreateText(this.storage.GetDataDirectory() + StringDecoder.DecodeString(-2132924425));
-            textWriter.Write(new StreamReader(webResponse.GetResponseStream()).ReadToEnd());
-            textWriter.Flush();
-            textWriter.Close();
-            webResponse.Close();
+            using (WebResponse webResponse = webRequest.GetResponse())
+            using (TextWriter textWriter = File.CreateText(this.storage.GetDataDirectory() + StringDecoder.DecodeString(-2132924425)))
+            {
+                textWriter.Write(new StreamReader(webResponse.GetResponseStream()).ReadToEnd());
+                textWriter.Flush();
+                textWriter.Close();
+                webResponse.Close();
+            }
             this.ImportLists(this.storage.GetDataDirectory() + StringDecoder.DecodeString(-2132924425));
             this.ImportLists(this.storage.GetDataDirectory() + StringDecoder.DecodeString(-2132924903));
         }

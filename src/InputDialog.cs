@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-internal static class Placeholder
+internal static class InputDialog
 {
     /// <summary>
     /// A small modal dialog with the prompt and a text box holding text. On OK, text is set to

@@ -912,7 +912,7 @@ public sealed class MainForm : Form
     private void OnAddBanClick(object obj, EventArgs eventArgs)
     {
         string text = string.Empty;
-        System.Windows.Forms.DialogResult dialogResult = Placeholder.ShowInputDialog(StringDecoder.DecodeString(-2132923206), StringDecoder.DecodeString(-2132926274), ref text);
+        System.Windows.Forms.DialogResult dialogResult = InputDialog.ShowInputDialog(StringDecoder.DecodeString(-2132923206), StringDecoder.DecodeString(-2132926274), ref text);
         if (dialogResult == System.Windows.Forms.DialogResult.OK)
         {
             string s = StringDecoder.DecodeString(-2132920389);
@@ -997,7 +997,7 @@ public sealed class MainForm : Form
     private void OnAddWhitelistClick(object obj, EventArgs eventArgs)
     {
         string text = string.Empty;
-        System.Windows.Forms.DialogResult dialogResult = Placeholder.ShowInputDialog(StringDecoder.DecodeString(-2132923144), StringDecoder.DecodeString(-2132925967), ref text);
+        System.Windows.Forms.DialogResult dialogResult = InputDialog.ShowInputDialog(StringDecoder.DecodeString(-2132923144), StringDecoder.DecodeString(-2132925967), ref text);
         if (dialogResult == System.Windows.Forms.DialogResult.OK)
         {
             IPAddress iPAddress;

@@ -873,14 +873,14 @@ public sealed class MainForm : Form
     /// </summary>
     private void OnReloadDonatorsClick(object obj, EventArgs eventArgs)
     {
-        this.storage.GetAccessList().Load();
+        this.storage.GetAccessList().Reload();
         this.adminsListView.Clear();
         this.donatorsListView.Clear();
-        foreach (string current in this.storage.GetAccessList().GetPrimaryNames())
+        foreach (string current in this.storage.GetAccessList().GetAdmins())
         {
             this.adminsListView.Items.Add(current);
         }
-        foreach (string current2 in this.storage.GetAccessList().GetSecondaryNames())
+        foreach (string current2 in this.storage.GetAccessList().GetDonators())
         {
             this.donatorsListView.Items.Add(current2);
         }
@@ -892,8 +892,8 @@ public sealed class MainForm : Form
     /// </summary>
     private void OnSaveDonatorsClick(object obj, EventArgs eventArgs)
     {
-        this.storage.GetAccessList().Load();
-        IniDocument document = this.storage.GetAccessList().GetSource();
+        this.storage.GetAccessList().Reload();
+        IniDocument document = this.storage.GetAccessList().GetDocument();
         List<KeyValuePair<string, string>> entries = document.GetSections()[StringDecoder.DecodeString(-2132926214)].GetEntries();
         entries.Clear();
         for (int i = 0; i < this.donatorsListView.Items.Count; i++)

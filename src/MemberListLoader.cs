@@ -4,82 +4,80 @@ public sealed class MemberListLoader
 {
     private AppStorage storage;
 
-    private List<string> primaryNames;
+    private List<string> admins;
 
-    private List<string> secondaryNames;
+    private List<string> donators;
 
-    private IniDocument source;
+    private IniDocument document;
 
     public MemberListLoader(AppStorage storage)
     {
         this.storage = storage;
-        this.Load();
+        this.Reload();
     }
 
-    public List<string> GetPrimaryNames()
+    public List<string> GetAdmins()
     {
-        return this.primaryNames;
+        return this.admins;
     }
 
-    private void SetPrimaryNames(List<string> names)
+    private void SetAdmins(List<string> names)
     {
-        this.primaryNames = names;
+        this.admins = names;
     }
 
-    public List<string> GetSecondaryNames()
+    public List<string> GetDonators()
     {
-        return this.secondaryNames;
+        return this.donators;
     }
 
-    private void SetSecondaryNames(List<string> names)
+    private void SetDonators(List<string> names)
     {
-        this.secondaryNames = names;
+        this.donators = names;
     }
 
-    public IniDocument GetSource()
+    public IniDocument GetDocument()
     {
-        return this.source;
+        return this.document;
     }
 
-    private void SetSource(IniDocument document)
+    private void SetDocument(IniDocument document)
     {
-        this.source = document;
+        this.document = document;
     }
 
     /// <summary>
     /// Each call replaces both lists, so lists handed out earlier keep their old contents.
     /// </summary>
-    public void Load()
+    public void Reload()
     {
-        this.SetPrimaryNames(new List<string>());
-        this.SetSecondaryNames(new List<string>());
-        IniDocument primaryDocument = new IniDocument(this.storage.GetServerDirectory() + StringDecoder.DecodeString(-2132924616));
-        IniDocument.IniSection primarySection = primaryDocument.GetSections()[StringDecoder.DecodeString(-2132926214)];
-        bool missing = primarySection == null;
-        if (missing)
+        this.SetAdmins(new List<string>());
+        this.SetDonators(new List<string>());
+        IniDocument adminsDocument = new IniDocument(this.storage.GetServerDirectory() + StringDecoder.DecodeString(-2132924616));
+        IniDocument.IniSection adminsSection = adminsDocument.GetSections()[StringDecoder.DecodeString(-2132926214)];
+        if (adminsSection == null)
         {
-            // A missing primary section stops here, before the secondary file is read. The
-            // secondary list stays empty and the source keeps its previous value, null on first
+            // A missing admins section stops here, before the donators file is read. The
+            // donators list stays empty and the document keeps its previous value, null on first
             // load.
             return;
         }
-        foreach (KeyValuePair<string, string> entry in primarySection.GetEntries())
+        foreach (KeyValuePair<string, string> entry in adminsSection.GetEntries())
         {
             // Only values are kept. Keys are ignored and duplicate values are kept.
-            this.GetPrimaryNames().Add(entry.Value);
+            this.GetAdmins().Add(entry.Value);
         }
-        // This document stays reachable through GetSource. It is set only when the primary section
+        // This document stays reachable through GetDocument. It is set only when the admins section
         // exists.
-        this.SetSource(new IniDocument(this.storage.GetServerDirectory() + StringDecoder.DecodeString(-2132924653)));
-        IniDocument.IniSection secondarySection = this.GetSource().GetSections()[StringDecoder.DecodeString(-2132926214)];
-        missing = secondarySection == null;
-        if (missing)
+        this.SetDocument(new IniDocument(this.storage.GetServerDirectory() + StringDecoder.DecodeString(-2132924653)));
+        IniDocument.IniSection donatorsSection = this.GetDocument().GetSections()[StringDecoder.DecodeString(-2132926214)];
+        if (donatorsSection == null)
         {
             return;
         }
-        foreach (KeyValuePair<string, string> entry in secondarySection.GetEntries())
+        foreach (KeyValuePair<string, string> entry in donatorsSection.GetEntries())
         {
-            this.GetSecondaryNames().Add(entry.Value);
+            this.GetDonators().Add(entry.Value);
         }
     }
 }

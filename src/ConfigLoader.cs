@@ -109,7 +109,7 @@ public sealed class ConfigLoader
         /// The name column: the same fixed text that imported bans get, until Refresh fetches
         /// the names.
         /// </summary>
-        public string GetSerial()
+        public string GetName()
         {
             return StringDecoder.DecodeString(-2132920389);
         }

@@ -26,7 +26,7 @@ public sealed class MainForm : Form
     private System.Windows.Forms.Label bansLabel;
     private System.Windows.Forms.ListView bansListView;
     private System.Windows.Forms.ColumnHeader bansKeyColumn;
-    private System.Windows.Forms.ColumnHeader bansSerialColumn;
+    private System.Windows.Forms.ColumnHeader bansNameColumn;
     private System.Windows.Forms.Panel whitelistPanel;
     private System.Windows.Forms.Panel bansPanel;
     private System.Windows.Forms.Button resolveIdButton;
@@ -62,7 +62,7 @@ public sealed class MainForm : Form
     private System.Windows.Forms.Button reloadDonatorsButton;
     private System.Windows.Forms.Button reloadBansButton;
     private System.Windows.Forms.Button saveBansButton;
-    private System.Windows.Forms.Button refreshSerialsButton;
+    private System.Windows.Forms.Button refreshNamesButton;
     private System.Windows.Forms.Button importListsButton;
     private System.Windows.Forms.Label helpLabel;
     private System.Windows.Forms.LinkLabel documentationLinkLabel;
@@ -148,7 +148,7 @@ public sealed class MainForm : Form
         this.adminsLabel = new System.Windows.Forms.Label();
         this.bansTabPage = new System.Windows.Forms.TabPage();
         this.importListsButton = new System.Windows.Forms.Button();
-        this.refreshSerialsButton = new System.Windows.Forms.Button();
+        this.refreshNamesButton = new System.Windows.Forms.Button();
         this.reloadBansButton = new System.Windows.Forms.Button();
         this.saveBansButton = new System.Windows.Forms.Button();
         this.exportListsButton = new System.Windows.Forms.Button();
@@ -171,7 +171,7 @@ public sealed class MainForm : Form
         this.bansListView = new System.Windows.Forms.ListView();
         this.bansEnabledColumn = new System.Windows.Forms.ColumnHeader();
         this.bansKeyColumn = new System.Windows.Forms.ColumnHeader();
-        this.bansSerialColumn = new System.Windows.Forms.ColumnHeader();
+        this.bansNameColumn = new System.Windows.Forms.ColumnHeader();
         this.bansLabel = new System.Windows.Forms.Label();
         this.aboutTabPage.SuspendLayout();
         this.configTabPage.SuspendLayout();
@@ -397,7 +397,7 @@ public sealed class MainForm : Form
         this.adminsLabel.TabIndex = 0;
         this.adminsLabel.Text = StringDecoder.DecodeString(-2132922696);
         this.bansTabPage.Controls.Add(this.importListsButton);
-        this.bansTabPage.Controls.Add(this.refreshSerialsButton);
+        this.bansTabPage.Controls.Add(this.refreshNamesButton);
         this.bansTabPage.Controls.Add(this.reloadBansButton);
         this.bansTabPage.Controls.Add(this.saveBansButton);
         this.bansTabPage.Controls.Add(this.exportListsButton);
@@ -426,13 +426,13 @@ public sealed class MainForm : Form
         this.importListsButton.Text = StringDecoder.DecodeString(-2132922793);
         this.importListsButton.UseVisualStyleBackColor = true;
         this.importListsButton.Click += new EventHandler(this.OnImportListsClick);
-        this.refreshSerialsButton.Location = new System.Drawing.Point(168, 358);
-        this.refreshSerialsButton.Name = StringDecoder.DecodeString(-2132922837);
-        this.refreshSerialsButton.Size = new System.Drawing.Size(137, 23);
-        this.refreshSerialsButton.TabIndex = 20;
-        this.refreshSerialsButton.Text = StringDecoder.DecodeString(-2132922877);
-        this.refreshSerialsButton.UseVisualStyleBackColor = true;
-        this.refreshSerialsButton.Click += new EventHandler(this.OnRefreshSerialsClick);
+        this.refreshNamesButton.Location = new System.Drawing.Point(168, 358);
+        this.refreshNamesButton.Name = StringDecoder.DecodeString(-2132922837);
+        this.refreshNamesButton.Size = new System.Drawing.Size(137, 23);
+        this.refreshNamesButton.TabIndex = 20;
+        this.refreshNamesButton.Text = StringDecoder.DecodeString(-2132922877);
+        this.refreshNamesButton.UseVisualStyleBackColor = true;
+        this.refreshNamesButton.Click += new EventHandler(this.OnRefreshNamesClick);
         this.reloadBansButton.Location = new System.Drawing.Point(6, 358);
         this.reloadBansButton.Name = StringDecoder.DecodeString(-2132922854);
         this.reloadBansButton.Size = new System.Drawing.Size(75, 23);
@@ -562,7 +562,7 @@ public sealed class MainForm : Form
         {
             this.bansEnabledColumn,
             this.bansKeyColumn,
-            this.bansSerialColumn
+            this.bansNameColumn
         });
         this.bansListView.FullRowSelect = true;
         this.bansListView.GridLines = true;
@@ -575,8 +575,8 @@ public sealed class MainForm : Form
         this.bansEnabledColumn.Text = StringDecoder.DecodeString(-2132923391);
         this.bansEnabledColumn.Width = 57;
         this.bansKeyColumn.Text = StringDecoder.DecodeString(-2132922976);
-        this.bansSerialColumn.Text = StringDecoder.DecodeString(-2132922959);
-        this.bansSerialColumn.Width = 98;
+        this.bansNameColumn.Text = StringDecoder.DecodeString(-2132922959);
+        this.bansNameColumn.Width = 98;
         this.bansLabel.AutoSize = true;
         this.bansLabel.Font = new System.Drawing.Font(StringDecoder.DecodeString(-2132924215), 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
         this.bansLabel.Location = new System.Drawing.Point(-3, 0);
@@ -1084,7 +1084,7 @@ public sealed class MainForm : Form
             bool b = current.IsEnabled();
             ListViewItem listViewItem = new ListViewItem(b.ToString());
             listViewItem.SubItems.Add(current.GetKey());
-            listViewItem.SubItems.Add(current.GetSerial());
+            listViewItem.SubItems.Add(current.GetName());
             this.bansListView.Items.Add(listViewItem);
         }
         foreach (ConfigLoader.ValueEntry current2 in this.storage.GetBanList().GetExtraBans())
@@ -1092,7 +1092,7 @@ public sealed class MainForm : Form
             bool b2 = current2.IsEnabled();
             ListViewItem listViewItem2 = new ListViewItem(b2.ToString());
             listViewItem2.SubItems.Add(current2.GetKey());
-            listViewItem2.SubItems.Add(current2.GetSerial());
+            listViewItem2.SubItems.Add(current2.GetName());
             this.bansListView.Items.Add(listViewItem2);
         }
         foreach (ConfigLoader.FlagEntry current3 in this.storage.GetBanList().GetWhitelist())
@@ -1113,7 +1113,7 @@ public sealed class MainForm : Form
         }
     }
 
-    private void OnRefreshSerialsClick(object obj, EventArgs eventArgs)
+    private void OnRefreshNamesClick(object obj, EventArgs eventArgs)
     {
         if (this.bansListView.Items.Count == 0)
         {
@@ -1187,7 +1187,7 @@ public sealed class MainForm : Form
 
     /// <summary>
     /// An entry is enabled only when its key equals the enabled key, and any other key imports as
-    /// disabled. The marker string is removed from each value, and imported bans get a fixed serial
+    /// disabled. The marker string is removed from each value, and imported bans get a fixed name
     /// column. Rows whose key or address is already shown are skipped without a message.
     /// </summary>
     private void ImportLists(string text)

@@ -80,7 +80,7 @@ public class CommunityTests : IClassFixture<CommunityStandIn>
     [Fact]
     public void RefreshFetchesEveryBansNameFromItsProfile()
     {
-        Window.Run(window => window.Click("OnRefreshSerialsClick", Window.Press(DialogResult.Yes)));
+        Window.Run(window => window.Click("OnRefreshNamesClick", Window.Press(DialogResult.Yes)));
         // A profile response that is collected unclosed keeps its connection taken, and Mono allows
         // two a host: collected here, as time between two clicks does, such responses would stop the
         // next refresh.
@@ -88,7 +88,7 @@ public class CommunityTests : IClassFixture<CommunityStandIn>
         GC.WaitForPendingFinalizers();
         Window.Run(window =>
         {
-            window.Click("OnRefreshSerialsClick", Window.Press(DialogResult.Yes));
+            window.Click("OnRefreshNamesClick", Window.Press(DialogResult.Yes));
             Assert.Equal(new[] { "Griefer One", "Camper", "Cheater", "(profile not found)" }, window.Get<ListView>("bansListView").Items.Cast<ListViewItem>().Select(item => item.SubItems[2].Text));
         });
     }

@@ -106,13 +106,13 @@ public sealed class MainForm : Form
         this.documentationLinkLabel.Links.Add(0, this.documentationLinkLabel.Text.Length, StringDecoder.DecodeString(-2132923125));
     }
 
-    protected override void Dispose(bool flag)
+    protected override void Dispose(bool disposing)
     {
-        if (flag && this.components != null)
+        if (disposing && this.components != null)
         {
             this.components.Dispose();
         }
-        base.Dispose(flag);
+        base.Dispose(disposing);
     }
 
     private void InitializeComponent()

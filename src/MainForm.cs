@@ -715,39 +715,39 @@ public sealed class MainForm : Form
     /// </summary>
     private void StartServer()
     {
-        string text = string.Empty;
-        bool flag = false;
+        string arguments = string.Empty;
+        bool consoleServer = false;
         for (int i = 0; i < this.storage.GetSettings().Count; i++)
         {
             PropertyItem item = this.storage.GetSettings().GetItem(i);
-            string str = (!item.GetValue().ToString().Contains(StringDecoder.DecodeString(-2132925532))) ? item.GetValue().ToString() : (StringDecoder.DecodeString(-2132925524) + item.GetValue().ToString() + StringDecoder.DecodeString(-2132925524));
-            text = text + StringDecoder.DecodeString(-2132925516) + item.GetDisplayName() + StringDecoder.DecodeString(-2132923793) + str;
+            string value = (!item.GetValue().ToString().Contains(StringDecoder.DecodeString(-2132925532))) ? item.GetValue().ToString() : (StringDecoder.DecodeString(-2132925524) + item.GetValue().ToString() + StringDecoder.DecodeString(-2132925524));
+            arguments = arguments + StringDecoder.DecodeString(-2132925516) + item.GetDisplayName() + StringDecoder.DecodeString(-2132923793) + value;
             // This setting, matched by display name, chooses the executable and the shape of the
             // argument string. Its value must parse as a bool. Otherwise bool.Parse throws and the
             // start fails inside the caller's handler.
             if (item.GetDisplayName().Equals(StringDecoder.DecodeString(-2132918572)))
             {
-                flag = bool.Parse(str);
+                consoleServer = bool.Parse(value);
             }
         }
         string fileName;
-        if (!flag)
+        if (!consoleServer)
         {
             this.AppendLog(StringDecoder.DecodeString(-2132925508));
             fileName = StringDecoder.DecodeString(-2132925622);
-            text = StringDecoder.DecodeString(-2132925608) + text;
+            arguments = StringDecoder.DecodeString(-2132925608) + arguments;
         }
         else
         {
             fileName = StringDecoder.DecodeString(-2132925646);
-            text = StringDecoder.DecodeString(-2132925696) + text + StringDecoder.DecodeString(-2132925670);
+            arguments = StringDecoder.DecodeString(-2132925696) + arguments + StringDecoder.DecodeString(-2132925670);
         }
         System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo();
         // The directory and file name are joined with no separator added, so one of them must
         // supply it.
         processStartInfo.FileName = this.storage.GetServerDirectory() + fileName;
         processStartInfo.WorkingDirectory = this.storage.GetServerDirectory();
-        processStartInfo.Arguments = text;
+        processStartInfo.Arguments = arguments;
         // Redirecting standard output requires UseShellExecute to be false.
         processStartInfo.UseShellExecute = false;
         processStartInfo.RedirectStandardOutput = true;
@@ -791,8 +791,7 @@ public sealed class MainForm : Form
     /// </summary>
     private void AppendLog(string text)
     {
-        TextBox textBox = this.logTextBox;
-        textBox.Text = textBox.Text + text + StringDecoder.DecodeString(-2132923756);
+        this.logTextBox.Text += text + StringDecoder.DecodeString(-2132923756);
         this.logTextBox.SelectionStart = this.logTextBox.Text.Length;
         this.logTextBox.ScrollToCaret();
         this.logTextBox.Refresh();
@@ -876,13 +875,13 @@ public sealed class MainForm : Form
         this.storage.GetAccessList().Reload();
         this.adminsListView.Clear();
         this.donatorsListView.Clear();
-        foreach (string current in this.storage.GetAccessList().GetAdmins())
+        foreach (string admin in this.storage.GetAccessList().GetAdmins())
         {
-            this.adminsListView.Items.Add(current);
+            this.adminsListView.Items.Add(admin);
         }
-        foreach (string current2 in this.storage.GetAccessList().GetDonators())
+        foreach (string donator in this.storage.GetAccessList().GetDonators())
         {
-            this.donatorsListView.Items.Add(current2);
+            this.donatorsListView.Items.Add(donator);
         }
     }
 
@@ -915,9 +914,9 @@ public sealed class MainForm : Form
         System.Windows.Forms.DialogResult dialogResult = InputDialog.ShowInputDialog(StringDecoder.DecodeString(-2132923206), StringDecoder.DecodeString(-2132926274), ref text);
         if (dialogResult == System.Windows.Forms.DialogResult.OK)
         {
-            string s = StringDecoder.DecodeString(-2132920389);
+            string defaultName = StringDecoder.DecodeString(-2132920389);
             text = SteamIdResolver.ResolveSteamId(text);
-            if (text.StartsWith(StringDecoder.DecodeString(-2132925741)) || s.Equals(string.Empty))
+            if (text.StartsWith(StringDecoder.DecodeString(-2132925741)) || defaultName.Equals(string.Empty))
             {
                 System.Windows.Forms.MessageBox.Show(StringDecoder.DecodeString(-2132925791) + text.Replace(StringDecoder.DecodeString(-2132925741), string.Empty), StringDecoder.DecodeString(-2132925823), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 return;
@@ -928,28 +927,28 @@ public sealed class MainForm : Form
             {
                 text = SteamIdResolver.ResolveSteamId(text);
             }
-            long num = long.Parse(text);
-            string text2 = num.ToString(StringDecoder.DecodeString(-2132926425));
-            while (text2.Length < 16)
+            long communityId = long.Parse(text);
+            string key = communityId.ToString(StringDecoder.DecodeString(-2132926425));
+            while (key.Length < 16)
             {
-                text2 = StringDecoder.DecodeString(-2132926417) + text2;
+                key = StringDecoder.DecodeString(-2132926417) + key;
             }
-            text2 = StringDecoder.DecodeString(-2132926409) + text2;
+            key = StringDecoder.DecodeString(-2132926409) + key;
             ListViewItem listViewItem = new ListViewItem("True");
-            listViewItem.SubItems.Add(text2);
-            listViewItem.SubItems.Add(SteamIdResolver.FetchProfileValue(num.ToString()));
+            listViewItem.SubItems.Add(key);
+            listViewItem.SubItems.Add(SteamIdResolver.FetchProfileValue(communityId.ToString()));
             // Duplicates are matched on the exact key text. A duplicate is reported and nothing is
             // added.
-            bool flag = false;
+            bool duplicate = false;
             for (int i = 0; i < this.bansListView.Items.Count; i++)
             {
-                if (this.bansListView.Items[i].SubItems[1].Text.Equals(text2))
+                if (this.bansListView.Items[i].SubItems[1].Text.Equals(key))
                 {
-                    flag = true;
+                    duplicate = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!duplicate)
             {
                 this.bansListView.Items.Add(listViewItem);
                 return;
@@ -1000,24 +999,24 @@ public sealed class MainForm : Form
         System.Windows.Forms.DialogResult dialogResult = InputDialog.ShowInputDialog(StringDecoder.DecodeString(-2132923144), StringDecoder.DecodeString(-2132925967), ref text);
         if (dialogResult == System.Windows.Forms.DialogResult.OK)
         {
-            IPAddress iPAddress;
-            if (!IPAddress.TryParse(text, out iPAddress))
+            IPAddress address;
+            if (!IPAddress.TryParse(text, out address))
             {
                 System.Windows.Forms.MessageBox.Show(StringDecoder.DecodeString(-2132925993), StringDecoder.DecodeString(-2132926029), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 return;
             }
             ListViewItem listViewItem = new ListViewItem("True");
-            listViewItem.SubItems.Add(iPAddress.ToString());
-            bool flag = false;
+            listViewItem.SubItems.Add(address.ToString());
+            bool duplicate = false;
             for (int i = 0; i < this.whitelistListView.Items.Count; i++)
             {
-                if (this.whitelistListView.Items[i].SubItems[1].Text.Equals(iPAddress.ToString()))
+                if (this.whitelistListView.Items[i].SubItems[1].Text.Equals(address.ToString()))
                 {
-                    flag = true;
+                    duplicate = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!duplicate)
             {
                 this.whitelistListView.Items.Add(listViewItem);
                 return;
@@ -1079,35 +1078,33 @@ public sealed class MainForm : Form
         this.storage.GetBanList().Reload();
         this.bansListView.Items.Clear();
         this.whitelistListView.Items.Clear();
-        foreach (ConfigLoader.ValueEntry current in this.storage.GetBanList().GetBans())
+        foreach (ConfigLoader.ValueEntry ban in this.storage.GetBanList().GetBans())
         {
-            bool b = current.IsEnabled();
-            ListViewItem listViewItem = new ListViewItem(b.ToString());
-            listViewItem.SubItems.Add(current.GetKey());
-            listViewItem.SubItems.Add(current.GetName());
+            ListViewItem listViewItem = new ListViewItem(ban.IsEnabled().ToString());
+            listViewItem.SubItems.Add(ban.GetKey());
+            listViewItem.SubItems.Add(ban.GetName());
             this.bansListView.Items.Add(listViewItem);
         }
-        foreach (ConfigLoader.ValueEntry current2 in this.storage.GetBanList().GetExtraBans())
+        foreach (ConfigLoader.ValueEntry extraBan in this.storage.GetBanList().GetExtraBans())
         {
-            bool b2 = current2.IsEnabled();
-            ListViewItem listViewItem2 = new ListViewItem(b2.ToString());
-            listViewItem2.SubItems.Add(current2.GetKey());
-            listViewItem2.SubItems.Add(current2.GetName());
-            this.bansListView.Items.Add(listViewItem2);
+            ListViewItem listViewItem = new ListViewItem(extraBan.IsEnabled().ToString());
+            listViewItem.SubItems.Add(extraBan.GetKey());
+            listViewItem.SubItems.Add(extraBan.GetName());
+            this.bansListView.Items.Add(listViewItem);
         }
-        foreach (ConfigLoader.FlagEntry current3 in this.storage.GetBanList().GetWhitelist())
+        foreach (ConfigLoader.FlagEntry entry in this.storage.GetBanList().GetWhitelist())
         {
-            ListViewItem listViewItem3 = new ListViewItem(current3.IsEnabled().ToString());
-            listViewItem3.SubItems.Add(current3.GetAddress());
-            this.whitelistListView.Items.Add(listViewItem3);
+            ListViewItem listViewItem = new ListViewItem(entry.IsEnabled().ToString());
+            listViewItem.SubItems.Add(entry.GetAddress());
+            this.whitelistListView.Items.Add(listViewItem);
         }
-        foreach (ConfigLoader.FlagEntry current4 in this.storage.GetBanList().GetExtraWhitelist())
+        foreach (ConfigLoader.FlagEntry extraEntry in this.storage.GetBanList().GetExtraWhitelist())
         {
-            this.whitelistListView.Items.Add(new ListViewItem(current4.IsEnabled().ToString())
+            this.whitelistListView.Items.Add(new ListViewItem(extraEntry.IsEnabled().ToString())
             {
                 SubItems =
                 {
-                    current4.GetAddress()
+                    extraEntry.GetAddress()
                 }
             });
         }
@@ -1163,13 +1160,13 @@ public sealed class MainForm : Form
         {
             // bool.Parse needs the first column to read True or False. The reload, add and toggle
             // handlers only ever write those two words.
-            string key2 = (!bool.Parse(this.bansListView.Items[j].Text)) ? StringDecoder.DecodeString(-2132920439) : StringDecoder.DecodeString(-2132920405);
-            entries.Add(new KeyValuePair<string, string>(key2, this.bansListView.Items[j].SubItems[1].Text));
+            string key = (!bool.Parse(this.bansListView.Items[j].Text)) ? StringDecoder.DecodeString(-2132920439) : StringDecoder.DecodeString(-2132920405);
+            entries.Add(new KeyValuePair<string, string>(key, this.bansListView.Items[j].SubItems[1].Text));
         }
         for (int j = 0; j < this.whitelistListView.Items.Count; j++)
         {
-            string key3 = (!bool.Parse(this.whitelistListView.Items[j].Text)) ? StringDecoder.DecodeString(-2132920449) : StringDecoder.DecodeString(-2132920424);
-            entries.Add(new KeyValuePair<string, string>(key3, StringDecoder.DecodeString(-2132920469) + this.whitelistListView.Items[j].SubItems[1].Text));
+            string key = (!bool.Parse(this.whitelistListView.Items[j].Text)) ? StringDecoder.DecodeString(-2132920449) : StringDecoder.DecodeString(-2132920424);
+            entries.Add(new KeyValuePair<string, string>(key, StringDecoder.DecodeString(-2132920469) + this.whitelistListView.Items[j].SubItems[1].Text));
         }
         document.Save();
     }
@@ -1190,52 +1187,51 @@ public sealed class MainForm : Form
     /// disabled. The marker string is removed from each value, and imported bans get a fixed name
     /// column. Rows whose key or address is already shown are skipped without a message.
     /// </summary>
-    private void ImportLists(string text)
+    private void ImportLists(string path)
     {
-        IniDocument document = new IniDocument(text);
+        IniDocument document = new IniDocument(path);
         IniDocument.IniSection section = document.GetSections()[StringDecoder.DecodeString(-2132924709)];
         for (int i = 0; i < section.GetEntries().Count; i++)
         {
-            KeyValuePair<string, string> keyValuePair = section.GetEntries()[i];
-            string str = (!keyValuePair.Key.Equals(StringDecoder.DecodeString(-2132924766))) ? false.ToString() : true.ToString();
-            KeyValuePair<string, string> keyValuePair2 = section.GetEntries()[i];
-            string text2 = keyValuePair2.Value.Replace(StringDecoder.DecodeString(-2132924751), string.Empty);
-            ListViewItem listViewItem = new ListViewItem(str);
-            listViewItem.SubItems.Add(text2);
+            KeyValuePair<string, string> entry = section.GetEntries()[i];
+            string enabled = entry.Key.Equals(StringDecoder.DecodeString(-2132924766)).ToString();
+            string key = entry.Value.Replace(StringDecoder.DecodeString(-2132924751), string.Empty);
+            ListViewItem listViewItem = new ListViewItem(enabled);
+            listViewItem.SubItems.Add(key);
             listViewItem.SubItems.Add(StringDecoder.DecodeString(-2132920389));
-            bool flag = false;
+            bool duplicate = false;
             for (int j = 0; j < this.bansListView.Items.Count; j++)
             {
-                if (this.bansListView.Items[j].SubItems[1].Text.Equals(text2))
+                if (this.bansListView.Items[j].SubItems[1].Text.Equals(key))
                 {
-                    flag = true;
+                    duplicate = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!duplicate)
             {
                 this.bansListView.Items.Add(listViewItem);
             }
         }
-        IniDocument.IniSection section2 = document.GetSections()[StringDecoder.DecodeString(-2132923369)];
-        for (int k = 0; k < section2.GetEntries().Count; k++)
+        IniDocument.IniSection whitelistSection = document.GetSections()[StringDecoder.DecodeString(-2132923369)];
+        for (int k = 0; k < whitelistSection.GetEntries().Count; k++)
         {
-            string str2 = (!section2.GetEntries()[k].Key.Equals(StringDecoder.DecodeString(-2132924766))) ? false.ToString() : true.ToString();
-            string text3 = section2.GetEntries()[k].Value.Replace(StringDecoder.DecodeString(-2132924751), string.Empty);
-            ListViewItem listViewItem2 = new ListViewItem(str2);
-            listViewItem2.SubItems.Add(text3);
-            bool flag2 = false;
+            string enabled = whitelistSection.GetEntries()[k].Key.Equals(StringDecoder.DecodeString(-2132924766)).ToString();
+            string address = whitelistSection.GetEntries()[k].Value.Replace(StringDecoder.DecodeString(-2132924751), string.Empty);
+            ListViewItem listViewItem = new ListViewItem(enabled);
+            listViewItem.SubItems.Add(address);
+            bool duplicate = false;
             for (int l = 0; l < this.whitelistListView.Items.Count; l++)
             {
-                if (this.whitelistListView.Items[l].SubItems[1].Text.Equals(text3))
+                if (this.whitelistListView.Items[l].SubItems[1].Text.Equals(address))
                 {
-                    flag2 = true;
+                    duplicate = true;
                     break;
                 }
             }
-            if (!flag2)
+            if (!duplicate)
             {
-                this.whitelistListView.Items.Add(listViewItem2);
+                this.whitelistListView.Items.Add(listViewItem);
             }
         }
     }
@@ -1245,9 +1241,9 @@ public sealed class MainForm : Form
     /// restores each row's state. Whitelist addresses are written without the prefix that saving to
     /// the server list adds.
     /// </summary>
-    private void ExportLists(string text)
+    private void ExportLists(string path)
     {
-        IniDocument document = new IniDocument(text);
+        IniDocument document = new IniDocument(path);
         IniDocument.IniSection section = new IniDocument.IniSection(StringDecoder.DecodeString(-2132924709));
         for (int i = 0; i < this.bansListView.Items.Count; i++)
         {
@@ -1255,13 +1251,13 @@ public sealed class MainForm : Form
             section.GetEntries().Add(new KeyValuePair<string, string>(key, this.bansListView.Items[i].SubItems[1].Text));
         }
         document.GetSections().Add(StringDecoder.DecodeString(-2132924709), section);
-        IniDocument.IniSection section2 = new IniDocument.IniSection(StringDecoder.DecodeString(-2132923369));
+        IniDocument.IniSection whitelistSection = new IniDocument.IniSection(StringDecoder.DecodeString(-2132923369));
         for (int i = 0; i < this.whitelistListView.Items.Count; i++)
         {
-            string key2 = (!bool.Parse(this.whitelistListView.Items[i].Text)) ? StringDecoder.DecodeString(-2132924743) : StringDecoder.DecodeString(-2132924766);
-            section2.GetEntries().Add(new KeyValuePair<string, string>(key2, this.whitelistListView.Items[i].SubItems[1].Text));
+            string key = (!bool.Parse(this.whitelistListView.Items[i].Text)) ? StringDecoder.DecodeString(-2132924743) : StringDecoder.DecodeString(-2132924766);
+            whitelistSection.GetEntries().Add(new KeyValuePair<string, string>(key, this.whitelistListView.Items[i].SubItems[1].Text));
         }
-        document.GetSections().Add(StringDecoder.DecodeString(-2132923369), section2);
+        document.GetSections().Add(StringDecoder.DecodeString(-2132923369), whitelistSection);
         document.Save();
     }
 

@@ -41,8 +41,8 @@ public sealed class Settings : ICustomTypeDescriptor
         }
         foreach (KeyValuePair<string, string> entry in section.GetEntries())
         {
-            bool flag;
-            this.items.Add(new PropertyItem(entry.Key, bool.TryParse(entry.Value, out flag) ? (object)flag : entry.Value));
+            bool value;
+            this.items.Add(new PropertyItem(entry.Key, bool.TryParse(entry.Value, out value) ? (object)value : entry.Value));
         }
     }
 

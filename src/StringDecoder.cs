@@ -44,16 +44,16 @@ internal static class StringDecoder
                 StackFrame frame = trace.GetFrame(frameIndex);
                 MethodBase method = frame == null ? null : frame.GetMethod();
                 StringDecoder.state ^= frameIndex + 128;
-                Type callerType = (object)method == null ? null : method.DeclaringType;
+                Type callerType = method == null ? null : method.DeclaringType;
                 if (frame == null)
                 {
                     StringDecoder.state ^= 219315;
                 }
-                bool unexpectedCaller = (object)callerType == (object)typeof(RuntimeMethodHandle);
+                bool unexpectedCaller = callerType == typeof(RuntimeMethodHandle);
                 StringDecoder.state ^= 160;
                 if (!unexpectedCaller)
                 {
-                    unexpectedCaller = (object)callerType == null;
+                    unexpectedCaller = callerType == null;
                     if (unexpectedCaller)
                     {
                         StringDecoder.state ^= 219283;
@@ -96,7 +96,7 @@ internal static class StringDecoder
                 StringDecoder.state = (StringDecoder.state & 268435314) ^ 6788;
             }
             int position = id ^ -2132919579;
-            StringDecoder.reader.BaseStream.Position = (long)position;
+            StringDecoder.reader.BaseStream.Position = position;
             byte[] key;
             if (StringDecoder.sharedKey != null)
             {
@@ -190,8 +190,8 @@ internal static class StreamCipher
     {
         byte keyByte = key[1];
         int length = data.Length;
-        byte previous = (byte)(length + 11 ^ (int)keyByte + 7);
-        uint seed = (uint)((int)key[0] | (int)key[2] << 8) + ((uint)previous << 3);
+        byte previous = (byte)(length + 11 ^ keyByte + 7);
+        uint seed = (uint)(key[0] | key[2] << 8) + ((uint)previous << 3);
         ushort random = 0;
         for (int i = 0; i < length; i++)
         {
@@ -205,7 +205,7 @@ internal static class StreamCipher
             byte mask = (byte)random;
             random >>= 8;
             byte current = data[i];
-            data[i] = (byte)((int)current ^ (int)keyByte ^ (int)((previous + 3) & 255) ^ (int)mask);
+            data[i] = (byte)(current ^ keyByte ^ ((previous + 3) & 255) ^ mask);
             // The next byte's mask uses this byte's encrypted value, not its decrypted value.
             previous = current;
         }
